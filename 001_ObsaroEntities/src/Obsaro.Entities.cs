@@ -499,7 +499,7 @@ namespace Obsaro.Entities
         }
         // Shared unaliased descriptors for building queries. Being a public static field, it can
         // be reassigned.
-        public static __Columns Columns = new __Columns();
+        public static __Columns _ = new __Columns();
         // Parameterless constructor; fields start at their defaults (0, null, DateTime.MinValue,
         // false) until set or loaded.
         public Msg() {}

@@ -42,7 +42,7 @@ namespace Obsaro.Entities
 
         #region Helper Proeprties
         // These handles carry no alias. Use __Alias to refer to the table under another name.
-        public static Reply.__Columns Columns = new Reply.__Columns();
+        public static Reply.__Columns _ = new Reply.__Columns();
         #endregion //end of Helper Proeprties
 
         #region Equality Operators

@@ -38,7 +38,7 @@ namespace Obsaro.Entities
         #endregion
 
         #region Helper Proeprties
-        public static fav.__Columns Columns = new fav.__Columns();
+        public static fav.__Columns _ = new fav.__Columns();
         #endregion //end of Helper Proeprties
 
         #region Equality Operators
