@@ -39,7 +39,6 @@ namespace NBear.Common
 
     public class EntityConfiguration
     {
-        public string Name;
         public string MappingName;
         public PropertyConfiguration[] Properties;
 
@@ -77,7 +76,6 @@ namespace NBear.Common
                     XElement root = XDocument.Parse(type.GetCustomAttribute<EmbeddedEntityConfigurationAttribute>().Content).Root;
                     configuration = new EntityConfiguration
                     {
-                        Name = (string)root.Attribute("name"),
                         MappingName = (string)root.Attribute("mappingName"),
                         Properties = root.Element("Properties").Elements("Property").Select(p => new PropertyConfiguration
                         {

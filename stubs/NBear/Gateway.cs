@@ -60,22 +60,23 @@ namespace NBear.Data
             var parameters = new Dictionary<string, object>();
             var columns = configuration.Columns.Select((column, index) => new { column, value = values[index] })
                 .Where(c => !c.column.IsReadOnly && (!entity.isAttached || entity.IsChanged(c.column.Name))).ToArray();
+            if (entity.isAttached && columns.Length == 0)
+            {
+                return;
+            }
             string sql;
             if (!entity.isAttached)
             {
                 sql = "INSERT INTO " + Table(entity.GetType()) + " (" + string.Join(", ", columns.Select(c => "[" + c.column.MappingName + "]"))
                     + ") VALUES (" + string.Join(", ", columns.Select(c => ExpressionClip.Parameter(parameters, c.value))) + ")";
             }
-            else if (columns.Length > 0)
+            else
             {
-                WhereClip where = PrimaryKey(entity.GetType()) == entity.GetPropertyValue(configuration.Properties.First(p => p.IsPrimaryKey).Name);
+                PropertyItem primaryKey = PrimaryKey(entity.GetType());
+                WhereClip where = primaryKey == entity.GetPropertyValue(primaryKey.PropertyConfiguration.Name);
                 sql = "UPDATE " + Table(entity.GetType()) + " SET " + string.Join(", ", columns.Select(c => "[" + c.column.MappingName + "] = " + ExpressionClip.Parameter(parameters, c.value)))
                     + " WHERE " + where.Sql;
                 parameters = ExpressionClip.Merge(parameters, where.Parameters);
-            }
-            else
-            {
-                return;
             }
             Execute(sql, parameters, command => command.ExecuteNonQuery());
         }
