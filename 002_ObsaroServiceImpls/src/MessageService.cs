@@ -111,7 +111,7 @@ namespace Obsaro.ServiceImpls
         /// <returns></returns>
         public Msg[]  GetMsgContent(int pageSize, string UserName, string sendBox)
         { 
-           return Gateway.Default.FindArray<Msg>(Msg._.From_userName == UserName && Msg._.FromIsDel == false, OrderByClip.Default);
+           return Gateway.Default.From<Msg>().Where(Msg._.From_userName == UserName && Msg._.FromIsDel == false).OrderBy(Msg._.Msg_DateTime.Desc).ToArray<Msg>(pageSize, 0);
         }
         /// <summary>
         /// 分页获取所有(一般是按类别(0-4)通过ClassName来指定)首页记录
@@ -329,11 +329,11 @@ namespace Obsaro.ServiceImpls
             msg.Attach();
             if (DelType == 1)
             {
-                msg.ToIsDel = true;
+                msg.FromIsDel = true;
             }
             else
             {
-                msg.FromIsDel = true;
+                msg.ToIsDel = true;
             }
             Gateway.Default.Save<Msg>(msg);
         }

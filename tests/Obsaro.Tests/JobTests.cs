@@ -159,14 +159,15 @@ namespace Obsaro.Tests
             Assert.Equal(1, service.GetMsgPost("bob", "FROM"));
 
             service.Update_Msg(1, 1);
-            Assert.Equal(new[] { "two" }, service.GetMsgContent(10, "bob").Select(m => m.Msg_Title));
-            Assert.Equal(1, service.GetMsgPost("ann", "FROM"));
-            service.Update_Msg(2, 1);
+            Assert.Empty(service.GetMsgContent(10, "ann", "send"));
+            Assert.Equal(new[] { "two", "one" }, service.GetMsgContent(10, "bob").Select(m => m.Msg_Title));
+            service.Update_Msg(2, 2);
+            Assert.Equal(1, service.GetMsgPost("carl", "FROM"));
             service.Delete_Msg();
             Assert.NotNull(service.GetMsgContent("ann", 1, "send"));
 
             service.Update_Msg(1, 2);
-            Assert.Empty(service.GetMsgContent(10, "ann", "send"));
+            Assert.Empty(service.GetMsgContent(10, "bob"));
             service.Delete_Msg();
             Assert.Null(service.GetMsgContent("ann", 1, "send"));
             Assert.NotNull(service.GetMsgContent("carl", 2, "send"));
